@@ -1,0 +1,17 @@
+using UnityEngine;  
+[System.Serializable]  
+
+public class Rotate:MonoBehaviour  
+{
+  public  Vector3 speed;
+   public new virtual void Start ()  
+   {  
+      // Random start phase so several props do not turn in step.
+      transform.Rotate(speed*Random.Range(00.0f, 1.0f));
+   }  
+   public new virtual void Update ()  
+   
+   {  
+      transform.Rotate(speed*Time.deltaTime);
+   }  
+}  
