@@ -1,0 +1,1 @@
+public enum sPause { Mainmenu, Replay, Pause, Resume, Next }
