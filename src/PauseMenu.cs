@@ -104,9 +104,8 @@ public class PauseMenu:MonoBehaviour
                break;  
                
              case   sPause.Next :
-				// Stores unlocked count as this level plus one; a lower Level_no overwrites a
-				// higher stored value.
-				PlayerPrefs.SetInt("Total_unlock_levels",Level_no+1);
+				// Stores unlocked count as this level plus one, unless more are already unlocked.
+				PlayerPrefs.SetInt("Total_unlock_levels",Mathf.Max(PlayerPrefs.GetInt("Total_unlock_levels"),Level_no+1));
 				Application.LoadLevel(0);
                  // Runs after LoadLevel is requested; the load completes later, so timescale is
                  // already 1 when the new scene starts.

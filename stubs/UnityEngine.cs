@@ -161,6 +161,7 @@ public static class Mathf
 {
     public const float Deg2Rad = MathF.PI / 180;
     public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
+    public static int Max(int a, int b) => Math.Max(a, b);
 }
 
 public static class Time

@@ -132,11 +132,15 @@ public class Jobs
         Assert.Equal((name, index, 1f), (Application.loadedLevelName, Application.loadedLevel, Time.timeScale));
     }
 
-    [Fact]
-    public void NextStoresTheUnlockedLevelsAndLoadsTheMenu()
+    [Theory]
+    [InlineData(0, 3)]
+    [InlineData(5, 5)]
+    public void NextStoresTheUnlockedLevelsAndLoadsTheMenu(int stored, int unlocked)
     {
+        PlayerPrefs.SetInt("Total_unlock_levels", stored);
+        Get<PauseMenu>("Next").Level_no = 2;
         Send("Next", "OnMouseUp");
-        Assert.Equal((2, 0), (PlayerPrefs.GetInt("Total_unlock_levels"), Application.loadedLevel));
+        Assert.Equal((unlocked, 0), (PlayerPrefs.GetInt("Total_unlock_levels"), Application.loadedLevel));
     }
 
     [Fact]
