@@ -89,7 +89,7 @@ public class PauseMenu:MonoBehaviour
                break;        
             case   sPause.Replay :
                 Time.timeScale = 1.0f;
-                Application.LoadLevel("Level 9");
+                Application.LoadLevel("Level "+Level_no);
                break;    
             case   sPause.Pause :
 	    		Play_window.active = false;

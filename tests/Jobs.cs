@@ -124,7 +124,7 @@ public class Jobs
 
     [Theory]
     [InlineData("Mainmenu", null, 0)]
-    [InlineData("Replay", "Level 9", -1)]
+    [InlineData("Replay", "Level 1", -1)]
     public void LeavingALevelRestoresTime(string button, string name, int index)
     {
         Time.timeScale = 0;
