@@ -66,11 +66,7 @@ public static class Level
                 });
                 break;
             case "tap" when gui:
-                foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
-                {
-                    Input.touches.Add(new Touch { phase = phase, position = new Vector2(1, gui.pixelInset.y + 1) });
-                    Host.Frame(0);
-                }
+                foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended }) Touch(phase, gui);
                 break;
             case "back":
                 Input.keysDown.Add(KeyCode.Escape);
@@ -88,6 +84,12 @@ public static class Level
                 Console.WriteLine("unknown command or button: " + line);
                 break;
         }
+    }
+
+    public static void Touch(TouchPhase phase, GUITexture gui, float dy = 1)
+    {
+        Input.touches.Add(new Touch { phase = phase, position = new Vector2(1, gui.pixelInset.y + dy) });
+        Host.Frame(0);
     }
 
     public static void Wait(float seconds)

@@ -22,11 +22,7 @@ public class Jobs
     static bool Playing(string name) => Get<AudioSource>(name).isPlaying;
     static void Send(string name, string message) => Find(name).SendMessage(message);
 
-    static void Touch(TouchPhase phase, string button, float dy = 1)
-    {
-        Input.touches.Add(new Touch { phase = phase, position = new Vector2(1, Get<GUITexture>(button).pixelInset.y + dy) });
-        Host.Frame(0);
-    }
+    static void Touch(TouchPhase phase, string button, float dy = 1) => Level.Touch(phase, Get<GUITexture>(button), dy);
 
     [Theory]
     [InlineData("select_car", "b select car")]
