@@ -11,7 +11,7 @@ private  Vector3 currentVelocity = Vector3.zero;
 private float wantedRotationAngle;
 public float rot;
 
-   public new virtual void LateUpdate ()  
+   public virtual void LateUpdate ()  
    {
       if(!target)
       return;

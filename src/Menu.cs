@@ -34,7 +34,7 @@ public GameObject select_scene;
 		}
 	}
 
-   public new virtual void Update ()  
+   public virtual void Update ()  
    {  
 		if(Input.touchCount >0)
 		{
@@ -65,7 +65,7 @@ if (btn == Status.select_car && !is_btn_press && Input.GetKeyDown(KeyCode.Escape
 		}
 		
       }
-   public new virtual void OnMouseEnter ()  
+   public virtual void OnMouseEnter ()  
    {Debug.Log("Mainmenu");
       if(!IsMobile())
       {
@@ -73,12 +73,12 @@ if (btn == Status.select_car && !is_btn_press && Input.GetKeyDown(KeyCode.Escape
 	     guiTexture.texture = selectr_texture ; 
       }
       }
-   public new virtual void OnMouseExit ()  
+   public virtual void OnMouseExit ()  
    {  
    if(!IsMobile())
       guiTexture.texture = normal_texture ;
 	}  
-   public new virtual void OnMouseUp ()  
+   public virtual void OnMouseUp ()  
    {
       // Mouse clicks are ignored on Android, where touch input in Update handles the button, so
       // one tap never fires twice.

@@ -16,7 +16,7 @@ public class PauseMenu:MonoBehaviour
 	public GameObject Loaing_window;
 	public GameObject window_Pause;
 	public int Level_no;
-    public new virtual void Start ()  
+    public virtual void Start ()  
    {
       }
 	
@@ -31,7 +31,7 @@ public class PauseMenu:MonoBehaviour
 		}
 	}
 
-   public new virtual void Update ()  
+   public virtual void Update ()  
    {  
 		if(Input.touchCount >0)
 		{
@@ -60,17 +60,17 @@ public class PauseMenu:MonoBehaviour
 		}
 		
       }
-   public new virtual void OnMouseEnter ()  
+   public virtual void OnMouseEnter ()  
    {
       if(!IsMobile())
 	      guiTexture.texture = selectr_texture ; 
       }
-   public new virtual void OnMouseExit ()  
+   public virtual void OnMouseExit ()  
    {  
    if(!IsMobile())
       guiTexture.texture = normal_texture ;
 	}  
-   public new virtual void OnMouseUp ()  
+   public virtual void OnMouseUp ()  
    {
       if(!is_btn_press && !IsMobile())
       {ActionUp();

@@ -9,7 +9,7 @@ public class btns_sound:MonoBehaviour
 	public AudioSource  audio_source;
 	public AudioSource audio_backsound;
    
-   public new virtual void OnMouseUp ()  
+   public virtual void OnMouseUp ()  
    {
     // Mouse toggling is skipped on Android, where touch handling in Update toggles instead.
     if(!IsMobile()){if(PlayerPrefs.GetInt("sound")==1) 
@@ -48,7 +48,7 @@ public class btns_sound:MonoBehaviour
 		transform.position = pos;
 		
       }
-   public new virtual void Update ()  
+   public virtual void Update ()  
    {  
 		if(Input.touchCount >0)
 		{

@@ -4,12 +4,12 @@ using UnityEngine;
 public class Rotate:MonoBehaviour  
 {
   public  Vector3 speed;
-   public new virtual void Start ()  
+   public virtual void Start ()  
    {  
       // Random start phase so several props do not turn in step.
       transform.Rotate(speed*Random.Range(00.0f, 1.0f));
    }  
-   public new virtual void Update ()  
+   public virtual void Update ()  
    
    {  
       transform.Rotate(speed*Time.deltaTime);
