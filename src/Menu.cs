@@ -21,9 +21,8 @@ public GameObject select_scene;
 	   // quitting and mouse clicks stay blocked.
 	   is_btn_press= false;
 		yield return new WaitForSeconds (1.5f);
-		int a = 6;
 		Vector3 pos = transform.position;
-		pos.z = a;
+		pos.z = 6;
 		transform.position = pos;
       }
 	public virtual void play_btn_sound(){

@@ -42,9 +42,8 @@ public class btns_sound:MonoBehaviour
 	   btns_gui.guiTexture.texture=btns_texture[1];  
 		  
 		yield return new WaitForSeconds (1.5f);
-		int a = 6;
 		Vector3 pos = transform.position;
-		pos.z = a;
+		pos.z = 6;
 		transform.position = pos;
 		
       }

@@ -7,7 +7,7 @@ public class Rotate:MonoBehaviour
    public virtual void Start ()  
    {  
       // Random start phase so several props do not turn in step.
-      transform.Rotate(speed*Random.Range(00.0f, 1.0f));
+      transform.Rotate(speed*Random.Range(0.0f, 1.0f));
    }  
    public virtual void Update ()  
    
