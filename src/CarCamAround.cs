@@ -3,9 +3,9 @@ using UnityEngine;
 public class CarCamAround:MonoBehaviour  
 {  
 public Transform target;
-private float distance = 5.000000f;
-private float heightDamping = 2.000000f;
-private float rotationDamping = 3.000000f;
+private float distance = 5.0f;
+private float heightDamping = 2.0f;
+private float rotationDamping = 3.0f;
 private  Vector3 lastPos = Vector3.zero;
 private  Vector3 currentVelocity = Vector3.zero;
 private float wantedRotationAngle;
@@ -24,16 +24,16 @@ public float rot;
       rot = rot + Time.deltaTime ;
       // Orbits at 30 degrees per second from -45; after 2 seconds rot is 2 and the angle is -105.
       wantedRotationAngle = -45 - rot * 30;
-      float curHeight = 1.250000f;
+      float wantedHeight = 1.25f;
       float currentRotationAngle = transform.eulerAngles.y;
-      float currenHeight = transform.position.y ;
+      float currentHeight = transform.position.y ;
       currentRotationAngle = wantedRotationAngle;
-      currenHeight = Mathf.Lerp ( currenHeight , curHeight ,heightDamping*Time.deltaTime) ;
+      currentHeight = Mathf.Lerp ( currentHeight , wantedHeight ,heightDamping*Time.deltaTime) ;
       Quaternion currentRotation = Quaternion.Euler ( 0 ,  currentRotationAngle, 0);
       Vector3 wantedpos = target.position;
       // Places the camera distance units behind the target along the orbit heading.
       wantedpos = wantedpos-(currentRotation*Vector3.forward)*distance;
-      wantedpos.y = currenHeight;
+      wantedpos.y = currentHeight;
       // Smooths toward the orbit point; a factor of 10 times deltaTime reaches 1 at 0.1 second
       // frames.
       transform.position = Vector3.Lerp (transform.position ,  wantedpos , Time.deltaTime*10 );
