@@ -1,4 +1,4 @@
-// The start: does the engine's part for the five scripts. It builds the scene in code, as a level
+// The example does the engine's part for the five scripts. It builds the scene in code, as a level
 // would hold it, and plays the mouse, touches, the back key and time from standard input.
 using System;
 using System.Globalization;

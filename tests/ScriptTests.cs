@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The jobs, through the example's scene and commands; each test starts on a newly loaded level.
-public class Jobs
+// The scripts, through the example's scene and commands; each test starts on a newly loaded level.
+public class ScriptTests
 {
-    public Jobs()
+    public ScriptTests()
     {
         (Time.timeScale, Application.platform, Application.url, Application.quit) = (1, RuntimePlatform.LinuxPlayer, null, false);
         (PauseMenu.is_btn_press, Host.onLevelLoaded) = (false, Level.Build);
